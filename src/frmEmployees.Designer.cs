@@ -137,7 +137,7 @@ namespace ConHist
             this.Controls.Add(this.btnEdit);
             this.Controls.Add(this.dataGridView1);
             this.Name = "frmEmployees";
-            this.Text = "Customers";
+            this.Text = "Employees";
             this.Load += new System.EventHandler(this.frmEmployees_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
             this.ResumeLayout(false);
