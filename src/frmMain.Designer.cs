@@ -29,6 +29,7 @@ namespace ConHist
         private void InitializeComponent()
         {
             this.btnEmployees = new System.Windows.Forms.Button();
+            this.btnCustomers = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // btnEmployees
@@ -41,11 +42,22 @@ namespace ConHist
             this.btnEmployees.UseVisualStyleBackColor = true;
             this.btnEmployees.Click += new System.EventHandler(this.btnEmployees_Click);
             // 
+            // btnCustomers
+            // 
+            this.btnCustomers.Location = new System.Drawing.Point(138, 12);
+            this.btnCustomers.Name = "btnCustomers";
+            this.btnCustomers.Size = new System.Drawing.Size(120, 23);
+            this.btnCustomers.TabIndex = 1;
+            this.btnCustomers.Text = "Customers";
+            this.btnCustomers.UseVisualStyleBackColor = true;
+            this.btnCustomers.Click += new System.EventHandler(this.btnCustomers_Click);
+            // 
             // frmMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(270, 47);
+            this.Controls.Add(this.btnCustomers);
             this.Controls.Add(this.btnEmployees);
             this.Name = "frmMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -57,5 +69,6 @@ namespace ConHist
         #endregion
 
         private System.Windows.Forms.Button btnEmployees;
+        private System.Windows.Forms.Button btnCustomers;
     }
 }

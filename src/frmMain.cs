@@ -17,5 +17,12 @@ namespace ConHist
             frmEmployees f = new frmEmployees();
             f.ShowDialog();
         }
+
+        // Open the customers list
+        private void btnCustomers_Click(object sender, EventArgs e)
+        {
+            frmCustomers f = new frmCustomers();
+            f.ShowDialog();
+        }
     }
 }
