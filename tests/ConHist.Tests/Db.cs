@@ -54,6 +54,13 @@ namespace ConHist.Tests
                 Text("@P_EMPLOYEE_SURNAME", surname), Text("@P_TRANSACTION_USER_ID", "tests")));
         }
 
+        internal static int InsertCustomer(string id, string company, string contact)
+        {
+            return Run(Command("STP_INS_CUSTOMER", Text("@P_ID", id), Text("@P_COMPANY_NAME", company),
+                Text("@P_CONTACT_NAME", contact), Text("@P_CONTACT_TITLE", "Owner"), Text("@P_EMAIL", "info@example.com"),
+                Text("@P_TRANSACTION_USER_ID", "tests")));
+        }
+
         internal static DataTable History(string table, string id, short details)
         {
             return Rows(Command("STP_GET_HISTORY_RECORDS", Text("@P_RELATED_TABLE", table), Text("@P_ID", id),

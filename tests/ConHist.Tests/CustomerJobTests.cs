@@ -1,0 +1,122 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ConHist.Tests
+{
+    // One test per customer job, through the forms as the program joins them.
+    public class CustomerJobTests
+    {
+        static frmCustomers OpenList()
+        {
+            frmCustomers list = new frmCustomers();
+            list.Show();
+            return list;
+        }
+
+        static DataGridView Grid(Form list)
+        {
+            return Ui.Find<DataGridView>(list, "dataGridView1");
+        }
+
+        static DataRow Saved(string id)
+        {
+            return Db.Rows(Db.Command("STP_GET_CUSTOMERS")).Rows.Cast<DataRow>().SingleOrDefault(r => (string)r["ID"] == id);
+        }
+
+        [Fact]
+        public void MainWindowOpensTheCustomersList()
+        {
+            string id = Guid.NewGuid().ToString().ToUpper();
+            Db.InsertCustomer(id, "Acme", "Wile E.");
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                Ui.ClickAndHandle<frmCustomers>(main, "btnCustomers", list =>
+                {
+                    Assert.Equal("Customers", list.Text);
+                    Assert.NotNull(Ui.Row(Grid(list), id));
+                    list.Close();
+                });
+            }
+        }
+
+        [Fact]
+        public void AddRecordInsertsANewCustomer()
+        {
+            string id = null;
+            using (frmCustomers list = OpenList())
+            {
+                Ui.ClickAndHandle<frmEditCustomer>(list, "btnAdd", editor =>
+                {
+                    Assert.Equal(FormMode.NewRecord, editor.FormMode);
+                    id = editor.ID;
+                    Ui.Find<TextBox>(editor, "txtCompanyName").Text = "Initech";
+                    Ui.Find<TextBox>(editor, "txtContactName").Text = "Bill Lumbergh";
+                    Ui.Find<TextBox>(editor, "txtContactTitle").Text = "Vice President";
+                    Ui.Find<TextBox>(editor, "txtEmail").Text = "bill@initech.example";
+                    Ui.Click(editor, "btnSave");
+                });
+                Assert.NotNull(Ui.Row(Grid(list), id));
+            }
+            Assert.Equal("Vice President", Saved(id)["CONTACT_TITLE"]);
+        }
+
+        [Fact]
+        public void EditRecordFillsFromTheSavedRowAndSaveRaisesTheVersion()
+        {
+            string id = Guid.NewGuid().ToString().ToUpper();
+            Db.InsertCustomer(id, "Globex", "Hank Scorpio");
+            using (frmCustomers list = OpenList())
+            {
+                Ui.Select(Grid(list), id);
+                Ui.ClickAndHandle<frmEditCustomer>(list, "btnEdit", editor =>
+                {
+                    TextBox company = Ui.Find<TextBox>(editor, "txtCompanyName");
+                    Assert.Equal("Globex", company.Text);
+                    Assert.Equal("info@example.com", Ui.Find<TextBox>(editor, "txtEmail").Text);
+                    company.Text = "Globex Corporation";
+                    Ui.Click(editor, "btnSave");
+                });
+            }
+            Assert.Equal("Globex Corporation", Saved(id)["COMPANY_NAME"]);
+            Assert.Equal((short)2, Saved(id)["VERSION"]);
+        }
+
+        [Fact]
+        public void DeleteRecordRemovesTheSelectedCustomer()
+        {
+            string id = Guid.NewGuid().ToString().ToUpper();
+            Db.InsertCustomer(id, "Umbrella", "Albert Wesker");
+            using (frmCustomers list = OpenList())
+            {
+                Ui.Select(Grid(list), id);
+                Ui.Click(list, "btnDelete");
+                Assert.Null(Ui.Row(Grid(list), id));
+            }
+            Assert.Null(Saved(id));
+        }
+
+        [Fact]
+        public void HistoryOfAllCustomersListsCustomerRecords()
+        {
+            string id = Guid.NewGuid().ToString().ToUpper();
+            Db.InsertCustomer(id, "Cyberdyne", "Miles Dyson");
+            using (frmCustomers list = OpenList())
+            {
+                Ui.ClickAndHandle<frmHistory>(list, "btnShowHistory", history =>
+                {
+                    Assert.Equal("Customer Records", Ui.Find<Label>(history, "lblRelatedTable").Text);
+                    DataGridView records = Ui.Find<DataGridView>(history, "dgvRecordSelector");
+                    Ui.Select(records, id);
+                    DataGridView entries = Ui.Find<DataGridView>(history, "dgvHistory");
+                    Assert.Equal(id, (string)entries.Rows[0].Cells["ID"].Value);
+                    Assert.Equal("Cyberdyne", (string)entries.Rows[0].Cells["COMPANY_NAME"].Value);
+                    history.Close();
+                });
+            }
+        }
+    }
+}
