@@ -9,21 +9,9 @@ namespace ConHist.Tests
     // One test per customer job, through the forms as the program joins them.
     public class CustomerJobTests
     {
-        static frmCustomers OpenList()
-        {
-            frmCustomers list = new frmCustomers();
-            list.Show();
-            return list;
-        }
-
-        static DataGridView Grid(Form list)
-        {
-            return Ui.Find<DataGridView>(list, "dataGridView1");
-        }
-
         static DataRow Saved(string id)
         {
-            return Db.Rows(Db.Command("STP_GET_CUSTOMERS")).Rows.Cast<DataRow>().SingleOrDefault(r => (string)r["ID"] == id);
+            return Db.Saved("STP_GET_CUSTOMERS", id);
         }
 
         [Fact]
@@ -37,7 +25,7 @@ namespace ConHist.Tests
                 Ui.ClickAndHandle<frmCustomers>(main, "btnCustomers", list =>
                 {
                     Assert.Equal("Customers", list.Text);
-                    Assert.NotNull(Ui.Row(Grid(list), id));
+                    Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
                     list.Close();
                 });
             }
@@ -47,7 +35,7 @@ namespace ConHist.Tests
         public void AddRecordInsertsANewCustomer()
         {
             string id = null;
-            using (frmCustomers list = OpenList())
+            using (frmCustomers list = Ui.Show<frmCustomers>())
             {
                 Ui.ClickAndHandle<frmEditCustomer>(list, "btnAdd", editor =>
                 {
@@ -59,7 +47,7 @@ namespace ConHist.Tests
                     Ui.Find<TextBox>(editor, "txtEmail").Text = "bill@initech.example";
                     Ui.Click(editor, "btnSave");
                 });
-                Assert.NotNull(Ui.Row(Grid(list), id));
+                Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
             Assert.Equal("Vice President", Saved(id)["CONTACT_TITLE"]);
         }
@@ -69,9 +57,9 @@ namespace ConHist.Tests
         {
             string id = Guid.NewGuid().ToString().ToUpper();
             Db.InsertCustomer(id, "Globex", "Hank Scorpio");
-            using (frmCustomers list = OpenList())
+            using (frmCustomers list = Ui.Show<frmCustomers>())
             {
-                Ui.Select(Grid(list), id);
+                Ui.Select(Ui.Find<DataGridView>(list, "dataGridView1"), id);
                 Ui.ClickAndHandle<frmEditCustomer>(list, "btnEdit", editor =>
                 {
                     TextBox company = Ui.Find<TextBox>(editor, "txtCompanyName");
@@ -90,11 +78,11 @@ namespace ConHist.Tests
         {
             string id = Guid.NewGuid().ToString().ToUpper();
             Db.InsertCustomer(id, "Umbrella", "Albert Wesker");
-            using (frmCustomers list = OpenList())
+            using (frmCustomers list = Ui.Show<frmCustomers>())
             {
-                Ui.Select(Grid(list), id);
+                Ui.Select(Ui.Find<DataGridView>(list, "dataGridView1"), id);
                 Ui.Click(list, "btnDelete");
-                Assert.Null(Ui.Row(Grid(list), id));
+                Assert.Null(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
             Assert.Null(Saved(id));
         }
@@ -104,7 +92,7 @@ namespace ConHist.Tests
         {
             string id = Guid.NewGuid().ToString().ToUpper();
             Db.InsertCustomer(id, "Cyberdyne", "Miles Dyson");
-            using (frmCustomers list = OpenList())
+            using (frmCustomers list = Ui.Show<frmCustomers>())
             {
                 Ui.ClickAndHandle<frmHistory>(list, "btnShowHistory", history =>
                 {

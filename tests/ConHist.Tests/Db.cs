@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Data.SqlClient;
 
 namespace ConHist.Tests
@@ -36,6 +37,12 @@ namespace ConHist.Tests
                 table.Load(reader);
             cmd.Connection.Close();
             return table;
+        }
+
+        // The row of the list procedure whose ID is id, or null.
+        internal static DataRow Saved(string listProcedure, string id)
+        {
+            return Rows(Command(listProcedure)).Rows.Cast<DataRow>().SingleOrDefault(r => (string)r["ID"] == id);
         }
 
         internal static SqlParameter Text(string name, string value)

@@ -9,21 +9,9 @@ namespace ConHist.Tests
     // One test per employee job, through the forms as the program joins them.
     public class EmployeeJobTests
     {
-        static frmEmployees OpenList()
-        {
-            frmEmployees list = new frmEmployees();
-            list.Show();
-            return list;
-        }
-
-        static DataGridView Grid(Form list)
-        {
-            return Ui.Find<DataGridView>(list, "dataGridView1");
-        }
-
         static DataRow Saved(string id)
         {
-            return Db.Rows(Db.Command("STP_GET_EMPLOYEES")).Rows.Cast<DataRow>().SingleOrDefault(r => (string)r["ID"] == id);
+            return Db.Saved("STP_GET_EMPLOYEES", id);
         }
 
         [Fact]
@@ -45,12 +33,12 @@ namespace ConHist.Tests
         {
             string first = Guid.NewGuid().ToString().ToUpper(), second = Guid.NewGuid().ToString().ToUpper();
             Db.InsertEmployee(first, "Grace", "Hopper");
-            using (frmEmployees list = OpenList())
+            using (frmEmployees list = Ui.Show<frmEmployees>())
             {
-                Assert.NotNull(Ui.Row(Grid(list), first));
+                Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), first));
                 Db.InsertEmployee(second, "Alan", "Turing");
                 Ui.Click(list, "btnRefresh");
-                Assert.NotNull(Ui.Row(Grid(list), second));
+                Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), second));
             }
         }
 
@@ -58,7 +46,7 @@ namespace ConHist.Tests
         public void AddRecordInsertsANewEmployee()
         {
             string id = null;
-            using (frmEmployees list = OpenList())
+            using (frmEmployees list = Ui.Show<frmEmployees>())
             {
                 Ui.ClickAndHandle<frmEditEmployee>(list, "btnAdd", editor =>
                 {
@@ -68,7 +56,7 @@ namespace ConHist.Tests
                     Ui.Find<TextBox>(editor, "txtSurname").Text = "Dijkstra";
                     Ui.Click(editor, "btnSave");
                 });
-                Assert.NotNull(Ui.Row(Grid(list), id));
+                Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
             Assert.Equal("Dijkstra", Saved(id)["EMPLOYEE_SURNAME"]);
             Assert.Equal((short)1, Saved(id)["VERSION"]);
@@ -79,9 +67,9 @@ namespace ConHist.Tests
         {
             string id = Guid.NewGuid().ToString().ToUpper();
             Db.InsertEmployee(id, "Barbara", "Liskov");
-            using (frmEmployees list = OpenList())
+            using (frmEmployees list = Ui.Show<frmEmployees>())
             {
-                Ui.Select(Grid(list), id);
+                Ui.Select(Ui.Find<DataGridView>(list, "dataGridView1"), id);
                 Ui.ClickAndHandle<frmEditEmployee>(list, "btnEdit", editor =>
                 {
                     Assert.Equal(FormMode.EditRecord, editor.FormMode);
@@ -100,7 +88,7 @@ namespace ConHist.Tests
         public void CancelClosesTheEditorWithoutSaving()
         {
             string id = null;
-            using (frmEmployees list = OpenList())
+            using (frmEmployees list = Ui.Show<frmEmployees>())
             {
                 Ui.ClickAndHandle<frmEditEmployee>(list, "btnAdd", editor =>
                 {
@@ -118,11 +106,11 @@ namespace ConHist.Tests
         {
             string id = Guid.NewGuid().ToString().ToUpper();
             Db.InsertEmployee(id, "Ken", "Thompson");
-            using (frmEmployees list = OpenList())
+            using (frmEmployees list = Ui.Show<frmEmployees>())
             {
-                Ui.Select(Grid(list), id);
+                Ui.Select(Ui.Find<DataGridView>(list, "dataGridView1"), id);
                 Ui.Click(list, "btnDelete");
-                Assert.Null(Ui.Row(Grid(list), id));
+                Assert.Null(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
             Assert.Null(Saved(id));
         }
@@ -134,9 +122,9 @@ namespace ConHist.Tests
             Db.InsertEmployee(id, "Donald", "Knuth");
             Db.Run(Db.Command("STP_UPD_EMPLOYEE", Db.Text("@P_ID", id), Db.Text("@P_EMPLOYEE_NAME", "Donald E."),
                 Db.Text("@P_EMPLOYEE_SURNAME", "Knuth"), Db.Text("@P_TRANSACTION_USER_ID", "tests"), Db.Version(1)));
-            using (frmEmployees list = OpenList())
+            using (frmEmployees list = Ui.Show<frmEmployees>())
             {
-                Ui.Select(Grid(list), id);
+                Ui.Select(Ui.Find<DataGridView>(list, "dataGridView1"), id);
                 Ui.ClickAndHandle<frmHistory>(list, "btnShowCurrentHistory", history =>
                 {
                     Assert.Equal("Employee Records", Ui.Find<Label>(history, "lblRelatedTable").Text);

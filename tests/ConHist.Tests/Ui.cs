@@ -11,6 +11,13 @@ namespace ConHist.Tests
     // Drives the forms as a user would: finds controls by name and clicks buttons.
     static class Ui
     {
+        internal static T Show<T>() where T : Form, new()
+        {
+            T form = new T();
+            form.Show();
+            return form;
+        }
+
         internal static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
