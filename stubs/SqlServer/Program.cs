@@ -304,25 +304,27 @@ sealed class TdsSession(TcpClient client, string mariaDb)
         for (int i = 0; i < count; i++)
         {
             Type type = reader.GetFieldType(i);
-            w.Write(0); w.Write((ushort)0x0001);
             if (type == typeof(DateTime))
-            {
-                w.Write(DateTimeN); w.Write((byte)8);
                 sizes[i] = 0xFF;
-            }
             else if (type == typeof(sbyte) || type == typeof(byte) || type == typeof(short))
                 sizes[i] = 2;
             else if (type == typeof(ushort) || type == typeof(int))
                 sizes[i] = 4;
             else if (type == typeof(uint) || type == typeof(long) || type == typeof(ulong))
                 sizes[i] = 8;
+
+            w.Write(0); w.Write((ushort)0x0001);
+            if (sizes[i] == 0xFF)
+            {
+                w.Write(DateTimeN); w.Write((byte)8);
+            }
+            else if (sizes[i] != 0)
+            {
+                w.Write(IntN); w.Write(sizes[i]);
+            }
             else
             {
                 w.Write(NVarChar); w.Write((ushort)8000); w.Write(Collation);
-            }
-            if (sizes[i] is 2 or 4 or 8)
-            {
-                w.Write(IntN); w.Write(sizes[i]);
             }
             BVarChar(w, reader.GetName(i));
         }
