@@ -62,8 +62,8 @@ namespace ConHist
             get
             {
                 Cell c = this.collection[index];
-                // Throws if the cell's value is null, because ToString is called on it directly.
-                return c.ColumnValue.ToString();
+                // A null value, like DBNull, reads as an empty string.
+                return Convert.ToString(c.ColumnValue);
             }
         }
 

@@ -27,14 +27,13 @@ namespace ConHist
         private void setCollection()
         {
             this.cells = new Cell[row.Cells.Count];
+            this.cellCollection.Clear();
             for (int i = 0; i < row.Cells.Count; i++)
             {
                 Cell c = new Cell();
                 c.ColumnName = row.Cells[i].OwningColumn.HeaderText;
                 c.ColumnValue = row.Cells[i].Value;
 
-                // New cells are added without clearing cellCollection, so assigning Row twice
-                // leaves the earlier row's cells in the collection.
                 this.cellCollection.Add(c);
                 this.cells[i] = c;
             }

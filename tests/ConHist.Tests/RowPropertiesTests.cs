@@ -27,5 +27,24 @@ namespace ConHist.Tests
             Assert.Equal("Employee Name", lines[1].DisplayName);
             Assert.Equal("Ada", lines[1].GetValue(rp.Cells));
         }
+
+        [Fact]
+        public void AssigningAnotherRowReplacesTheCellsAndAnEmptyCellReadsEmpty()
+        {
+            DataGridView grid = new DataGridView();
+            grid.AllowUserToAddRows = false;
+            grid.Columns.Add("ID", "ID");
+            grid.Columns.Add("EMPLOYEE_NAME", "Employee Name");
+            grid.Rows.Add("E-1", "Ada");
+            grid.Rows.Add("E-2", null);
+            RowProperties rp = new RowProperties();
+            rp.Row = grid.Rows[0];
+            rp.Row = grid.Rows[1];
+
+            PropertyDescriptorCollection lines = new CellCollectionConverter().GetProperties(rp.Cells);
+            Assert.Equal(2, lines.Count);
+            Assert.Equal("E-2", lines[0].GetValue(rp.Cells));
+            Assert.Equal("", lines[1].Description);
+        }
     }
 }
