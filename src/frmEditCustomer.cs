@@ -113,11 +113,12 @@ namespace ConHist
         // Insert a new record
         private bool addRecord()
         {
+            SqlConnection cnn = null;
             try
             {
                 GlobalSettings settings=GlobalSettings.Instance;
                 // Each call opens its own connection from the shared settings.
-                SqlConnection cnn = new SqlConnection(settings.ConnectionString);
+                cnn = new SqlConnection(settings.ConnectionString);
                 string sSQL = "STP_INS_CUSTOMER";
                 SqlCommand cmd = cnn.CreateCommand();
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -215,15 +216,21 @@ namespace ConHist
                 MessageBox.Show(excep.Message);
                 return false;
             }
+            finally
+            {
+                if (cnn != null)
+                    cnn.Close();
+            }
         }
 
         // Update a record
         private bool editRecord()
         {
+            SqlConnection cnn = null;
             try
             {
                 GlobalSettings settings=GlobalSettings.Instance;
-                SqlConnection cnn = new SqlConnection(settings.ConnectionString);
+                cnn = new SqlConnection(settings.ConnectionString);
                 string sSQL = "STP_UPD_CUSTOMER";
                 SqlCommand cmd = cnn.CreateCommand();
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -324,16 +331,22 @@ namespace ConHist
                 MessageBox.Show(excep.Message);
                 return false;
             }
+            finally
+            {
+                if (cnn != null)
+                    cnn.Close();
+            }
         }
 
 
         // Retrieves saved version of the record from database and places it to controls
         private bool getSavedRecord()
         {
+            SqlConnection cnn = null;
             try
             {
                 GlobalSettings settings=GlobalSettings.Instance;
-                SqlConnection cnn = new SqlConnection(settings.ConnectionString);
+                cnn = new SqlConnection(settings.ConnectionString);
                 string sSQL = "STP_GET_CUSTOMER_DETAIL";
                 SqlCommand cmd = cnn.CreateCommand();
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -379,17 +392,18 @@ namespace ConHist
 
 
                 SqlDataReader dataReader = cmd.ExecuteReader();
+
+                DataSet dsFormRecord = new DataSet("DS_CUSTOMER_DETAIL");
+
+                DataTable dtFormRecord = new DataTable("DT_CUSTOMER_DETAIL");
+                // The output parameters are filled only once Load has closed the reader.
+                dtFormRecord.Load(dataReader);
                 bool processOK = Utils.ProcessReturnParameters(cmd, ref iRetVal, ref sRetMessage);
                 if (!processOK)
                 {
                     Utils.ProcessErrorMessage(iRetVal, sRetMessage);
                     return false;
                 }
-
-                DataSet dsFormRecord = new DataSet("DS_CUSTOMER_DETAIL");
-
-                DataTable dtFormRecord = new DataTable("DT_CUSTOMER_DETAIL");
-                dtFormRecord.Load(dataReader);
                 // Exactly one row is required. Zero means no saved row matched this ID and
                 // version, and more than one could not be shown in one set of boxes.
                 processOK = dtFormRecord.Rows.Count == 1;
@@ -413,6 +427,11 @@ namespace ConHist
             {
                 MessageBox.Show(excep.Message);
                 return false;
+            }
+            finally
+            {
+                if (cnn != null)
+                    cnn.Close();
             }
         }
 

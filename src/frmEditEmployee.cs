@@ -105,10 +105,11 @@ namespace ConHist
         /// </summary>
         private Boolean addRecord()
         {
+            SqlConnection con = null;
             try
             {
                 GlobalSettings gs = GlobalSettings.Instance;
-                SqlConnection con = new SqlConnection(gs.ConnectionString);
+                con = new SqlConnection(gs.ConnectionString);
 
                 string spname = "STP_INS_EMPLOYEE";
 
@@ -204,6 +205,11 @@ namespace ConHist
                 MessageBox.Show(ex.Message);
                 return false;
             }
+            finally
+            {
+                if (con != null)
+                    con.Close();
+            }
         }
 
         /// <summary>
@@ -212,10 +218,11 @@ namespace ConHist
         /// </summary>
         private Boolean editRecord()
         {
+            SqlConnection con = null;
             try
             {
                 GlobalSettings gs = GlobalSettings.Instance;
-                SqlConnection con = new SqlConnection(gs.ConnectionString);
+                con = new SqlConnection(gs.ConnectionString);
 
                 string spname = "STP_UPD_EMPLOYEE";
 
@@ -308,6 +315,11 @@ namespace ConHist
                 MessageBox.Show(ex.Message);
                 return false;
             }
+            finally
+            {
+                if (con != null)
+                    con.Close();
+            }
         }
 
         /// <summary>
@@ -316,10 +328,11 @@ namespace ConHist
         /// </summary>
         private Boolean getSavedRecord()
         {
+            SqlConnection con = null;
             try
             {
                 GlobalSettings gs = GlobalSettings.Instance;
-                SqlConnection con = new SqlConnection(gs.ConnectionString);
+                con = new SqlConnection(gs.ConnectionString);
 
                 string spname = "STP_GET_EMPLOYEE_DETAIL";
 
@@ -366,6 +379,13 @@ namespace ConHist
 
                 //DataSet (We must get Data in a dataset to avoid handling connection states explicitly.)
                 SqlDataReader rd = cmd.ExecuteReader();
+
+                DataSet ds = new DataSet("DS_EMPLOYEE_DETAIL");
+
+                DataTable dt = new DataTable("DT_EMPLOYEE_DETAIL");
+                // DataTable.Load reads the rest of the result set and closes the reader, which
+                // fills the output parameters read next.
+                dt.Load(rd);
                 Boolean retVal = Utils.ProcessReturnParameters(cmd, ref returnCode, ref returnMessage);
 
                 if (!retVal)
@@ -374,12 +394,6 @@ namespace ConHist
 
                     return false;
                 }
-
-                DataSet ds = new DataSet("DS_EMPLOYEE_DETAIL");
-
-                DataTable dt = new DataTable("DT_EMPLOYEE_DETAIL");
-                // DataTable.Load reads the rest of the result set and closes the reader.
-                dt.Load(rd);
 
                 // Exactly one row must match ID and Version; zero rows means the record changed or
                 // was removed, and more than one is ambiguous, so both are refused.
@@ -399,6 +413,11 @@ namespace ConHist
             {
                 MessageBox.Show(ex.Message);
                 return false;
+            }
+            finally
+            {
+                if (con != null)
+                    con.Close();
             }
         }
 

@@ -39,10 +39,11 @@ namespace ConHist
         private bool bindData()
         {
 
+            SqlConnection cnn = null;
             try
             {
                 GlobalSettings settings=GlobalSettings.Instance;
-                SqlConnection cnn = new SqlConnection(settings.ConnectionString);
+                cnn = new SqlConnection(settings.ConnectionString);
                 string sSQL = "STP_GET_EMPLOYEES";
                 SqlCommand cmd = cnn.CreateCommand();
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -66,22 +67,22 @@ namespace ConHist
                 // Open the connection and return the data in a DataReader
                 cnn.Open();
 
-                // Output parameters are checked first; on a nonzero code the rows are not loaded
-                // and the grid keeps its previous data.
+                // Output parameters are filled only once the reader is closed, so they are checked
+                // after the rows are loaded; on a nonzero code the grid keeps its previous data.
                 SqlDataReader dataReader = cmd.ExecuteReader();
                 int iRetVal = -1;
                 string sRetMessage ="";
+
+                DataSet dsList = new DataSet("DS_EMPLOYEES");
+
+                DataTable dtList = new DataTable("DT_EMPLOYEES");
+                dtList.Load(dataReader);
                 bool processOK = Utils.ProcessReturnParameters(cmd, ref iRetVal, ref sRetMessage);
                 if (!processOK)
                 {
                     Utils.ProcessErrorMessage(iRetVal, sRetMessage);
                     return false;
                 }
-
-                DataSet dsList = new DataSet("DS_EMPLOYEES");
-
-                DataTable dtList = new DataTable("DT_EMPLOYEES");
-                dtList.Load(dataReader);
                 dsList.Tables.Add(dtList);
                 // Marks the loaded rows as unchanged, so the table holds no pending edits.
                 dsList.AcceptChanges();
@@ -97,6 +98,11 @@ namespace ConHist
             {
                 MessageBox.Show(excep.Message);
                 return false;
+            }
+            finally
+            {
+                if (cnn != null)
+                    cnn.Close();
             }
         }
 
@@ -131,6 +137,7 @@ namespace ConHist
             // ShowDialog blocks until the editor closes. The rebind afterwards runs whatever the
             // outcome, so the grid shows the saved state, including changes made by others.
             f.ShowDialog();
+            f.Dispose();
             // Rebind and get actual information
             this.bindData();
         }
@@ -154,6 +161,7 @@ namespace ConHist
             f.Version = 0;
             f.Text = "Add Record";
             f.ShowDialog();
+            f.Dispose();
             // Rebind and get actual information
             this.bindData();
         }
@@ -188,10 +196,11 @@ namespace ConHist
         // Do actual work of deletion of a record from backend
         private bool deleteRecord(string recordToDelete, int version)
         {
+            SqlConnection cnn = null;
             try
             {
                 GlobalSettings settings=GlobalSettings.Instance;
-                SqlConnection cnn = new SqlConnection(settings.ConnectionString);
+                cnn = new SqlConnection(settings.ConnectionString);
                 // The delete sends the version shown in the grid so the procedure can compare it
                 // with the saved row.
                 string sSQL = "STP_DEL_EMPLOYEE";
@@ -255,6 +264,11 @@ namespace ConHist
                 MessageBox.Show(excep.Message);
                 return false;
             }
+            finally
+            {
+                if (cnn != null)
+                    cnn.Close();
+            }
         }
 
 
@@ -278,6 +292,7 @@ namespace ConHist
             f.RelatedTable = "EMPLOYEES";
             f.SpecificRecordId = sID;
             f.ShowDialog();
+            f.Dispose();
         }
 
         // Fetch history records of all records from backend
@@ -290,6 +305,7 @@ namespace ConHist
             // than a single one.
             f.SpecificRecordId = "";
             f.ShowDialog();
+            f.Dispose();
         }
 
     }

@@ -82,7 +82,7 @@ namespace ConHist
         private bool getHistoryRecords()
         {
             GlobalSettings gS;
-            SqlConnection dbConnection;
+            SqlConnection dbConnection = null;
             String sqlStoredProc;
             SqlCommand cmdLogin;
             SqlParameter dbPrm;
@@ -159,9 +159,15 @@ namespace ConHist
                 drLogin = cmdLogin.ExecuteReader();
                 iPMErrorCode = -1;
                 strPMErrorMessage = "";
-                // Output parameters are read here while the reader is still open. This relies on
-                // Utils.ProcessReturnParameters handling that case, because ADO.NET fills output
-                // values only after the reader has been consumed or closed.
+
+
+                dsRetRecords = new DataSet("DS_RECORDS");
+                dtRetRecords = new DataTable("DT_RECORDS");
+
+                // DataTable.Load consumes and closes the reader, and the grid is bound only after
+                // this. ADO.NET fills output values only once the reader is closed, so they are
+                // read after it.
+                dtRetRecords.Load(drLogin);
                 bRet = Utils.ProcessReturnParameters(cmdLogin, ref iPMErrorCode, ref strPMErrorMessage);
 
                 if (!bRet)
@@ -169,15 +175,6 @@ namespace ConHist
                     Utils.ProcessErrorMessage(iPMErrorCode, strPMErrorMessage);
                     return (false);
                 }
-
-
-                dsRetRecords = new DataSet("DS_RECORDS");
-                dtRetRecords = new DataTable("DT_RECORDS");
-
-                // DataTable.Load consumes the reader, and the grid is bound only after this. The
-                // connection and reader are never closed here, so each call leaves one open until
-                // it is collected.
-                dtRetRecords.Load(drLogin);
                 dsRetRecords.Tables.Add(dtRetRecords);
                 dsRetRecords.AcceptChanges();
 
@@ -194,6 +191,11 @@ namespace ConHist
             {
                 MessageBox.Show(ex.Message);
                 return (false);
+            }
+            finally
+            {
+                if (dbConnection != null)
+                    dbConnection.Close();
             }
         }
 
@@ -222,7 +224,7 @@ namespace ConHist
         {
             String id;
             GlobalSettings gS;
-            SqlConnection dbConnection;
+            SqlConnection dbConnection = null;
             String sqlStoredProc;
             SqlCommand cmdLogin;
             SqlParameter dbPrm;
@@ -312,8 +314,14 @@ namespace ConHist
                     drLogin = cmdLogin.ExecuteReader();
                     iPMErrorCode = -1;
                     strPMErrorMessage = "";
+
+
+                    dsRetRecords = new DataSet("DS_HISTORY_RECORDS");
+                    dtRetRecords = new DataTable("DT_HISTORY_RECORDS");
+
                     // Same ordering as the record list: the output error parameters are read
-                    // before the reader is loaded into the table, while the reader is still open.
+                    // once Load has closed the reader.
+                    dtRetRecords.Load(drLogin);
                     bRet = Utils.ProcessReturnParameters(cmdLogin, ref iPMErrorCode, ref strPMErrorMessage);
 
                     if (!bRet)
@@ -324,12 +332,6 @@ namespace ConHist
                         dgvHistory.DataSource = null;
                         return;
                     }
-
-
-                    dsRetRecords = new DataSet("DS_HISTORY_RECORDS");
-                    dtRetRecords = new DataTable("DT_HISTORY_RECORDS");
-
-                    dtRetRecords.Load(drLogin);
                     dsRetRecords.Tables.Add(dtRetRecords);
                     dsRetRecords.AcceptChanges();
 
@@ -338,6 +340,9 @@ namespace ConHist
                     // referring to dsRetRecords.
                     dsHistoryDetails = dsRetRecords;
 
+                    // The rebound grid enters its first row again, which must refresh the panel
+                    // even when the previous record's entry was also the first row.
+                    oldHistoryRowIndex = -1;
                     dgvHistory.DataSource = dsHistoryDetails.Tables[0].DefaultView;
 
                     return;
@@ -347,6 +352,11 @@ namespace ConHist
                     MessageBox.Show(ex.Message);
                     dgvHistory.DataSource = null;
                     return ;
+                }
+                finally
+                {
+                    if (dbConnection != null)
+                        dbConnection.Close();
                 }
 
                 #endregion Get History Details

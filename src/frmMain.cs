@@ -16,6 +16,7 @@ namespace ConHist
         {
             frmEmployees f = new frmEmployees();
             f.ShowDialog();
+            f.Dispose();
         }
 
         // Open the customers list
@@ -23,6 +24,7 @@ namespace ConHist
         {
             frmCustomers f = new frmCustomers();
             f.ShowDialog();
+            f.Dispose();
         }
     }
 }

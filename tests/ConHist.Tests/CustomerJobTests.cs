@@ -49,6 +49,7 @@ namespace ConHist.Tests
                 });
                 Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
+            Assert.Equal(0, Db.OpenConnections());
             Assert.Equal("Vice President", Saved(id)["CONTACT_TITLE"]);
         }
 
@@ -69,6 +70,7 @@ namespace ConHist.Tests
                     Ui.Click(editor, "btnSave");
                 });
             }
+            Assert.Equal(0, Db.OpenConnections());
             Assert.Equal("Globex Corporation", Saved(id)["COMPANY_NAME"]);
             Assert.Equal((short)2, Saved(id)["VERSION"]);
         }
@@ -84,27 +86,36 @@ namespace ConHist.Tests
                 Ui.Click(list, "btnDelete");
                 Assert.Null(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
+            Assert.Equal(0, Db.OpenConnections());
             Assert.Null(Saved(id));
         }
 
         [Fact]
         public void HistoryOfAllCustomersListsCustomerRecords()
         {
-            string id = Guid.NewGuid().ToString().ToUpper();
+            string id = Guid.NewGuid().ToString().ToUpper(), other = Guid.NewGuid().ToString().ToUpper();
             Db.InsertCustomer(id, "Cyberdyne", "Miles Dyson");
+            Db.InsertCustomer(other, "Tyrell", "Eldon Tyrell");
             using (frmCustomers list = Ui.Show<frmCustomers>())
             {
                 Ui.ClickAndHandle<frmHistory>(list, "btnShowHistory", history =>
                 {
                     Assert.Equal("Customer Records", Ui.Find<Label>(history, "lblRelatedTable").Text);
                     DataGridView records = Ui.Find<DataGridView>(history, "dgvRecordSelector");
+                    PropertyGrid detail = Ui.Find<PropertyGrid>(history, "propertyGrid1");
+                    Func<object> detailId = () => ((RowProperties)detail.SelectedObject).Cells.Cast<Cell>().Single(c => c.ColumnName == "ID").ColumnValue;
+                    // Each record's first entry fills the detail panel, whichever record was shown before.
+                    Ui.Select(records, other);
+                    Assert.Equal(other, detailId());
                     Ui.Select(records, id);
+                    Assert.Equal(id, detailId());
                     DataGridView entries = Ui.Find<DataGridView>(history, "dgvHistory");
                     Assert.Equal(id, (string)entries.Rows[0].Cells["ID"].Value);
                     Assert.Equal("Cyberdyne", (string)entries.Rows[0].Cells["COMPANY_NAME"].Value);
                     history.Close();
                 });
             }
+            Assert.Equal(0, Db.OpenConnections());
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
+using System.Net.NetworkInformation;
 
 namespace ConHist.Tests
 {
@@ -43,6 +44,15 @@ namespace ConHist.Tests
         internal static DataRow Saved(string listProcedure, string id)
         {
             return Rows(Command(listProcedure)).Rows.Cast<DataRow>().SingleOrDefault(r => (string)r["ID"] == id);
+        }
+
+        // Connections still open to the SQL Server stand-in (port 1433 in App.config) once the
+        // pool has closed its idle ones: those that the code left open.
+        internal static int OpenConnections()
+        {
+            SqlConnection.ClearAllPools();
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(c => c.RemoteEndPoint.Port == 1433 && c.State == TcpState.Established);
         }
 
         internal static SqlParameter Text(string name, string value)

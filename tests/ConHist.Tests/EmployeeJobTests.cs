@@ -40,6 +40,7 @@ namespace ConHist.Tests
                 Ui.Click(list, "btnRefresh");
                 Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), second));
             }
+            Assert.Equal(0, Db.OpenConnections());
         }
 
         [Fact]
@@ -58,6 +59,7 @@ namespace ConHist.Tests
                 });
                 Assert.NotNull(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
+            Assert.Equal(0, Db.OpenConnections());
             Assert.Equal("Dijkstra", Saved(id)["EMPLOYEE_SURNAME"]);
             Assert.Equal((short)1, Saved(id)["VERSION"]);
         }
@@ -80,6 +82,7 @@ namespace ConHist.Tests
                     Ui.Click(editor, "btnSave");
                 });
             }
+            Assert.Equal(0, Db.OpenConnections());
             Assert.Equal("Barbara Jane", Saved(id)["EMPLOYEE_NAME"]);
             Assert.Equal((short)2, Saved(id)["VERSION"]);
         }
@@ -112,6 +115,7 @@ namespace ConHist.Tests
                 Ui.Click(list, "btnDelete");
                 Assert.Null(Ui.Row(Ui.Find<DataGridView>(list, "dataGridView1"), id));
             }
+            Assert.Equal(0, Db.OpenConnections());
             Assert.Null(Saved(id));
         }
 
@@ -142,6 +146,7 @@ namespace ConHist.Tests
                     history.Close();
                 });
             }
+            Assert.Equal(0, Db.OpenConnections());
         }
     }
 }
