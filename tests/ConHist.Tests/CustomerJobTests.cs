@@ -102,13 +102,11 @@ namespace ConHist.Tests
                 {
                     Assert.Equal("Customer Records", Ui.Find<Label>(history, "lblRelatedTable").Text);
                     DataGridView records = Ui.Find<DataGridView>(history, "dgvRecordSelector");
-                    PropertyGrid detail = Ui.Find<PropertyGrid>(history, "propertyGrid1");
-                    Func<object> detailId = () => ((RowProperties)detail.SelectedObject).Cells.Cast<Cell>().Single(c => c.ColumnName == "ID").ColumnValue;
                     // Each record's first entry fills the detail panel, whichever record was shown before.
                     Ui.Select(records, other);
-                    Assert.Equal(other, detailId());
+                    Assert.Equal(other, Ui.Detail(history, "ID"));
                     Ui.Select(records, id);
-                    Assert.Equal(id, detailId());
+                    Assert.Equal(id, Ui.Detail(history, "ID"));
                     DataGridView entries = Ui.Find<DataGridView>(history, "dgvHistory");
                     Assert.Equal(id, (string)entries.Rows[0].Cells["ID"].Value);
                     Assert.Equal("Cyberdyne", (string)entries.Rows[0].Cells["COMPANY_NAME"].Value);

@@ -140,9 +140,7 @@ namespace ConHist.Tests
                         entries.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells["EMPLOYEE_NAME"].Value));
 
                     entries.CurrentCell = entries.Rows[1].Cells[0];
-                    RowProperties detail = (RowProperties)Ui.Find<PropertyGrid>(history, "propertyGrid1").SelectedObject;
-                    Cell name = detail.Cells.Cast<Cell>().Single(c => c.ColumnName == "EMPLOYEE_NAME");
-                    Assert.Equal("Donald E.", name.ColumnValue);
+                    Assert.Equal("Donald E.", Ui.Detail(history, "EMPLOYEE_NAME"));
                     history.Close();
                 });
             }

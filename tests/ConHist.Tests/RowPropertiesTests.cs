@@ -6,14 +6,21 @@ namespace ConHist.Tests
 {
     public class RowPropertiesTests
     {
-        [Fact]
-        public void CellsExpandIntoOneDescriptorPerColumn()
+        // An unbound grid with two columns and the row E-1, Ada.
+        static DataGridView Grid()
         {
             DataGridView grid = new DataGridView();
             grid.AllowUserToAddRows = false;
             grid.Columns.Add("ID", "ID");
             grid.Columns.Add("EMPLOYEE_NAME", "Employee Name");
             grid.Rows.Add("E-1", "Ada");
+            return grid;
+        }
+
+        [Fact]
+        public void CellsExpandIntoOneDescriptorPerColumn()
+        {
+            DataGridView grid = Grid();
             RowProperties rp = new RowProperties();
             rp.Row = grid.Rows[0];
 
@@ -31,11 +38,7 @@ namespace ConHist.Tests
         [Fact]
         public void AssigningAnotherRowReplacesTheCellsAndAnEmptyCellReadsEmpty()
         {
-            DataGridView grid = new DataGridView();
-            grid.AllowUserToAddRows = false;
-            grid.Columns.Add("ID", "ID");
-            grid.Columns.Add("EMPLOYEE_NAME", "Employee Name");
-            grid.Rows.Add("E-1", "Ada");
+            DataGridView grid = Grid();
             grid.Rows.Add("E-2", null);
             RowProperties rp = new RowProperties();
             rp.Row = grid.Rows[0];

@@ -67,6 +67,13 @@ namespace ConHist.Tests
             return grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells["ID"].Value == id);
         }
 
+        // The value that the history window's detail panel shows for column.
+        internal static object Detail(frmHistory history, string column)
+        {
+            RowProperties detail = (RowProperties)Find<PropertyGrid>(history, "propertyGrid1").SelectedObject;
+            return detail.Cells.Cast<Cell>().Single(c => c.ColumnName == column).ColumnValue;
+        }
+
         internal static void Select(DataGridView grid, string id)
         {
             grid.CurrentCell = Row(grid, id).Cells[0];
