@@ -393,8 +393,6 @@ namespace ConHist
 
                 SqlDataReader dataReader = cmd.ExecuteReader();
 
-                DataSet dsFormRecord = new DataSet("DS_CUSTOMER_DETAIL");
-
                 DataTable dtFormRecord = new DataTable("DT_CUSTOMER_DETAIL");
                 // The output parameters are filled only once Load has closed the reader.
                 dtFormRecord.Load(dataReader);

@@ -380,8 +380,6 @@ namespace ConHist
                 //DataSet (We must get Data in a dataset to avoid handling connection states explicitly.)
                 SqlDataReader rd = cmd.ExecuteReader();
 
-                DataSet ds = new DataSet("DS_EMPLOYEE_DETAIL");
-
                 DataTable dt = new DataTable("DT_EMPLOYEE_DETAIL");
                 // DataTable.Load reads the rest of the result set and closes the reader, which
                 // fills the output parameters read next.

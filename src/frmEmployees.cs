@@ -86,7 +86,6 @@ namespace ConHist
                 dsList.Tables.Add(dtList);
                 // Marks the loaded rows as unchanged, so the table holds no pending edits.
                 dsList.AcceptChanges();
-                this.dsForm = new DataSet();
                 this.dsForm =dsList;
                 // The grid binds to the table's view, so sorting applies to the view and leaves
                 // the rows in the table as they are.

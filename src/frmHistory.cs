@@ -54,11 +54,6 @@ namespace ConHist
         /// <param name="e"></param>
         private void frmHistory_Load(object sender, EventArgs e)
         {
-            // The result is not used. Failures have already been shown to the user inside
-            // getHistoryRecords.
-            bool bRet;
-
-            
             //Set History Label
             if (RelatedTable == "CUSTOMERS")
             {
@@ -71,8 +66,9 @@ namespace ConHist
             {
                 lblRelatedTable.Text = "Employee Records";
             }
-            //Get Record History
-            bRet = getHistoryRecords();
+            //Get Record History. Failures have already been shown to the user inside
+            // getHistoryRecords.
+            getHistoryRecords();
         }
 
         /// <summary>
@@ -178,9 +174,6 @@ namespace ConHist
                 dsRetRecords.Tables.Add(dtRetRecords);
                 dsRetRecords.AcceptChanges();
 
-                dsRecords = new DataSet();
-                // The empty DataSet created on the line before is discarded. The field ends up
-                // referring to dsRetRecords.
                 dsRecords = dsRetRecords;
 
                 dgvRecordSelector.DataSource = dsRecords.Tables[0].DefaultView;
@@ -335,9 +328,6 @@ namespace ConHist
                     dsRetRecords.Tables.Add(dtRetRecords);
                     dsRetRecords.AcceptChanges();
 
-                    dsHistoryDetails = new DataSet();
-                    // The empty DataSet created on the line before is discarded. The field ends up
-                    // referring to dsRetRecords.
                     dsHistoryDetails = dsRetRecords;
 
                     // The rebound grid enters its first row again, which must refresh the panel
