@@ -72,7 +72,7 @@ namespace ConHist
         }
 
         /// <summary>
-        /// gettHistoryRecords method to get records from a history table
+        /// getHistoryRecords method to get records from a history table
         /// </summary>
         /// <returns></returns>
         private bool getHistoryRecords()
@@ -80,9 +80,9 @@ namespace ConHist
             GlobalSettings gS;
             SqlConnection dbConnection = null;
             String sqlStoredProc;
-            SqlCommand cmdLogin;
+            SqlCommand cmdHistory;
             SqlParameter dbPrm;
-            SqlDataReader drLogin;
+            SqlDataReader drHistory;
             int iPMErrorCode;
             string strPMErrorMessage;
             bool bRet;
@@ -101,27 +101,27 @@ namespace ConHist
                 sqlStoredProc = "STP_GET_HISTORY_RECORDS";
 
 
-                cmdLogin = dbConnection.CreateCommand();
-                cmdLogin.CommandType = CommandType.StoredProcedure;
-                cmdLogin.CommandText = sqlStoredProc;
+                cmdHistory = dbConnection.CreateCommand();
+                cmdHistory.CommandType = CommandType.StoredProcedure;
+                cmdHistory.CommandText = sqlStoredProc;
 
 
-                dbPrm = cmdLogin.CreateParameter();
+                dbPrm = cmdHistory.CreateParameter();
                 dbPrm.ParameterName = "@P_ERROR_CODE";
                 dbPrm.Direction = ParameterDirection.InputOutput;
                 dbPrm.DbType = DbType.Int32;
                 dbPrm.Value = 0;
-                cmdLogin.Parameters.Add(dbPrm);
+                cmdHistory.Parameters.Add(dbPrm);
 
-                dbPrm = cmdLogin.CreateParameter();
+                dbPrm = cmdHistory.CreateParameter();
                 dbPrm.ParameterName = "@P_ERROR_MESSAGE";
                 dbPrm.Direction = ParameterDirection.InputOutput;
                 dbPrm.DbType = DbType.String;
                 dbPrm.Size = 512;
                 dbPrm.Value = "";
-                cmdLogin.Parameters.Add(dbPrm);
+                cmdHistory.Parameters.Add(dbPrm);
 
-                dbPrm = cmdLogin.CreateParameter();
+                dbPrm = cmdHistory.CreateParameter();
                 dbPrm.ParameterName = "@P_RELATED_TABLE";
                 dbPrm.Direction = ParameterDirection.Input;
                 dbPrm.DbType = DbType.String;
@@ -129,9 +129,9 @@ namespace ConHist
                 // RelatedTable is sent as given. Only "CUSTOMERS" and "EMPLOYEES" change the label
                 // in the load handler.
                 dbPrm.Value = RelatedTable;
-                cmdLogin.Parameters.Add(dbPrm);
+                cmdHistory.Parameters.Add(dbPrm);
 
-                dbPrm = cmdLogin.CreateParameter();
+                dbPrm = cmdHistory.CreateParameter();
                 dbPrm.ParameterName = "@P_ID";
                 dbPrm.Direction = ParameterDirection.Input;
                 dbPrm.DbType = DbType.String;
@@ -140,19 +140,19 @@ namespace ConHist
                 // Value on a SqlParameter is not sent as DBNull, so the caller must set this or
                 // the call may fail.
                 dbPrm.Value = SpecificRecordId;
-                cmdLogin.Parameters.Add(dbPrm);
+                cmdHistory.Parameters.Add(dbPrm);
 
-                dbPrm = cmdLogin.CreateParameter();
+                dbPrm = cmdHistory.CreateParameter();
                 dbPrm.ParameterName = "@P_GET_DETAILS";
                 dbPrm.Direction = ParameterDirection.Input;
                 dbPrm.DbType = DbType.Int16;
                 // Zero asks STP_GET_HISTORY_RECORDS for the record list. rowChanged calls the same
                 // procedure with 1 to get the history entries of one record.
                 dbPrm.Value = 0;
-                cmdLogin.Parameters.Add(dbPrm);
+                cmdHistory.Parameters.Add(dbPrm);
 
                 dbConnection.Open();
-                drLogin = cmdLogin.ExecuteReader();
+                drHistory = cmdHistory.ExecuteReader();
                 iPMErrorCode = -1;
                 strPMErrorMessage = "";
 
@@ -163,8 +163,8 @@ namespace ConHist
                 // DataTable.Load consumes and closes the reader, and the grid is bound only after
                 // this. ADO.NET fills output values only once the reader is closed, so they are
                 // read after it.
-                dtRetRecords.Load(drLogin);
-                bRet = Utils.ProcessReturnParameters(cmdLogin, ref iPMErrorCode, ref strPMErrorMessage);
+                dtRetRecords.Load(drHistory);
+                bRet = Utils.ProcessReturnParameters(cmdHistory, ref iPMErrorCode, ref strPMErrorMessage);
 
                 if (!bRet)
                 {
@@ -193,7 +193,7 @@ namespace ConHist
         }
 
         /// <summary>
-        /// dgvRecordSelector_CellEnter method to determine when a new row is selected in the History Record setector
+        /// dgvRecordSelector_CellEnter method to determine when a new row is selected in the History Record selector
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -219,9 +219,9 @@ namespace ConHist
             GlobalSettings gS;
             SqlConnection dbConnection = null;
             String sqlStoredProc;
-            SqlCommand cmdLogin;
+            SqlCommand cmdHistory;
             SqlParameter dbPrm;
-            SqlDataReader drLogin;
+            SqlDataReader drHistory;
             int iPMErrorCode;
             string strPMErrorMessage;
             bool bRet;
@@ -258,53 +258,53 @@ namespace ConHist
                     sqlStoredProc = "STP_GET_HISTORY_RECORDS";
 
 
-                    cmdLogin = dbConnection.CreateCommand();
-                    cmdLogin.CommandType = CommandType.StoredProcedure;
-                    cmdLogin.CommandText = sqlStoredProc;
+                    cmdHistory = dbConnection.CreateCommand();
+                    cmdHistory.CommandType = CommandType.StoredProcedure;
+                    cmdHistory.CommandText = sqlStoredProc;
 
 
-                    dbPrm = cmdLogin.CreateParameter();
+                    dbPrm = cmdHistory.CreateParameter();
                     dbPrm.ParameterName = "@P_ERROR_CODE";
                     dbPrm.Direction = ParameterDirection.InputOutput;
                     dbPrm.DbType = DbType.Int32;
                     dbPrm.Value = 0;
-                    cmdLogin.Parameters.Add(dbPrm);
+                    cmdHistory.Parameters.Add(dbPrm);
 
-                    dbPrm = cmdLogin.CreateParameter();
+                    dbPrm = cmdHistory.CreateParameter();
                     dbPrm.ParameterName = "@P_ERROR_MESSAGE";
                     dbPrm.Direction = ParameterDirection.InputOutput;
                     dbPrm.DbType = DbType.String;
                     dbPrm.Size = 512;
                     dbPrm.Value = "";
-                    cmdLogin.Parameters.Add(dbPrm);
+                    cmdHistory.Parameters.Add(dbPrm);
 
-                    dbPrm = cmdLogin.CreateParameter();
+                    dbPrm = cmdHistory.CreateParameter();
                     dbPrm.ParameterName = "@P_RELATED_TABLE";
                     dbPrm.Direction = ParameterDirection.Input;
                     dbPrm.DbType = DbType.String;
                     dbPrm.Size = 64;
                     dbPrm.Value = RelatedTable;
-                    cmdLogin.Parameters.Add(dbPrm);
+                    cmdHistory.Parameters.Add(dbPrm);
 
-                    dbPrm = cmdLogin.CreateParameter();
+                    dbPrm = cmdHistory.CreateParameter();
                     dbPrm.ParameterName = "@P_ID";
                     dbPrm.Direction = ParameterDirection.Input;
                     dbPrm.DbType = DbType.String;
                     dbPrm.Size = 64;
                     dbPrm.Value = id;
-                    cmdLogin.Parameters.Add(dbPrm);
+                    cmdHistory.Parameters.Add(dbPrm);
 
-                    dbPrm = cmdLogin.CreateParameter();
+                    dbPrm = cmdHistory.CreateParameter();
                     dbPrm.ParameterName = "@P_GET_DETAILS";
                     dbPrm.Direction = ParameterDirection.Input;
                     dbPrm.DbType = DbType.Int16;
                     // One selects the history entries for the chosen record ID. The record list
                     // uses the same procedure with 0.
                     dbPrm.Value = 1;
-                    cmdLogin.Parameters.Add(dbPrm);
+                    cmdHistory.Parameters.Add(dbPrm);
 
                     dbConnection.Open();
-                    drLogin = cmdLogin.ExecuteReader();
+                    drHistory = cmdHistory.ExecuteReader();
                     iPMErrorCode = -1;
                     strPMErrorMessage = "";
 
@@ -314,8 +314,8 @@ namespace ConHist
 
                     // Same ordering as the record list: the output error parameters are read
                     // once Load has closed the reader.
-                    dtRetRecords.Load(drLogin);
-                    bRet = Utils.ProcessReturnParameters(cmdLogin, ref iPMErrorCode, ref strPMErrorMessage);
+                    dtRetRecords.Load(drHistory);
+                    bRet = Utils.ProcessReturnParameters(cmdHistory, ref iPMErrorCode, ref strPMErrorMessage);
 
                     if (!bRet)
                     {
@@ -358,7 +358,7 @@ namespace ConHist
         }
 
         /// <summary>
-        /// dgvHistory__CellEnter method to determine when a new row is selected in the History Record setector
+        /// dgvHistory_CellEnter method to determine when a new row is selected in the history of the selected record
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
