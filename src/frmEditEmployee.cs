@@ -143,7 +143,6 @@ namespace ConHist
                 P_ID.ParameterName = "@P_ID";
                 P_ID.Direction = ParameterDirection.Input;
                 P_ID.DbType = DbType.String;
-                // Size 64 matches the 64-character MaxLength of the name and surname text boxes.
                 P_ID.Size = 64;
                 P_ID.Value = ID;
                 cmd.Parameters.Add(P_ID);
@@ -152,6 +151,7 @@ namespace ConHist
                 P_EMPLOYEE_NAME.ParameterName = "@P_EMPLOYEE_NAME";
                 P_EMPLOYEE_NAME.Direction = ParameterDirection.Input;
                 P_EMPLOYEE_NAME.DbType = DbType.String;
+                // Size 64 matches the 64-character MaxLength of the name and surname text boxes.
                 P_EMPLOYEE_NAME.Size = 64;
                 P_EMPLOYEE_NAME.Value = this.txtName.Text;
                 cmd.Parameters.Add(P_EMPLOYEE_NAME);
@@ -164,14 +164,14 @@ namespace ConHist
                 P_EMPLOYEE_SURNAME.Value = this.txtSurname.Text;
                 cmd.Parameters.Add(P_EMPLOYEE_SURNAME);
 
-                SqlParameter P_USER_TRANSACTION_ID = cmd.CreateParameter();
-                P_USER_TRANSACTION_ID.ParameterName = "@P_TRANSACTION_USER_ID";
-                P_USER_TRANSACTION_ID.Direction = ParameterDirection.Input;
-                P_USER_TRANSACTION_ID.DbType = DbType.String;
-                P_USER_TRANSACTION_ID.Size = 64;
+                SqlParameter P_TRANSACTION_USER_ID = cmd.CreateParameter();
+                P_TRANSACTION_USER_ID.ParameterName = "@P_TRANSACTION_USER_ID";
+                P_TRANSACTION_USER_ID.Direction = ParameterDirection.Input;
+                P_TRANSACTION_USER_ID.DbType = DbType.String;
+                P_TRANSACTION_USER_ID.Size = 64;
                 // Sends the logged-in user's id so the procedure can record who made the change.
-                P_USER_TRANSACTION_ID.Value = gs.UserId;
-                cmd.Parameters.Add(P_USER_TRANSACTION_ID);
+                P_TRANSACTION_USER_ID.Value = gs.UserId;
+                cmd.Parameters.Add(P_TRANSACTION_USER_ID);
 
 
                 //connection Open
@@ -271,13 +271,13 @@ namespace ConHist
                 P_EMPLOYEE_SURNAME.Value = this.txtSurname.Text;
                 cmd.Parameters.Add(P_EMPLOYEE_SURNAME);
 
-                SqlParameter P_USER_TRANSACTION_ID = cmd.CreateParameter();
-                P_USER_TRANSACTION_ID.ParameterName = "@P_TRANSACTION_USER_ID";
-                P_USER_TRANSACTION_ID.Direction = ParameterDirection.Input;
-                P_USER_TRANSACTION_ID.DbType = DbType.String;
-                P_USER_TRANSACTION_ID.Size = 64;
-                P_USER_TRANSACTION_ID.Value = gs.UserId;
-                cmd.Parameters.Add(P_USER_TRANSACTION_ID);
+                SqlParameter P_TRANSACTION_USER_ID = cmd.CreateParameter();
+                P_TRANSACTION_USER_ID.ParameterName = "@P_TRANSACTION_USER_ID";
+                P_TRANSACTION_USER_ID.Direction = ParameterDirection.Input;
+                P_TRANSACTION_USER_ID.DbType = DbType.String;
+                P_TRANSACTION_USER_ID.Size = 64;
+                P_TRANSACTION_USER_ID.Value = gs.UserId;
+                cmd.Parameters.Add(P_TRANSACTION_USER_ID);
 
                 // @P_VERSION is sent as Int16, so Version must stay within -32768 to 32767 even
                 // though the property is an int.
